@@ -668,7 +668,7 @@ namespace TomTomSdkWrapperNET
         public int FlashMessage(ref TError tError, string aMessage, int aMilliSeconds)
         {
             int iResult;
-            Byte[] aMessageBytes = new Byte[aMessage.Length];
+            Byte[] aMessageBytes = new Byte[aMessage.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aMessage, 0, aMessage.Length, aMessageBytes, 0);
             iResult = TTNCF_FlashMessage(ref tError, aMessageBytes, aMilliSeconds);
             return (iResult);
@@ -703,7 +703,7 @@ namespace TomTomSdkWrapperNET
         public int NavigateToCoordinates(ref TError tError, long aLongitude, long aLatitude, string aName)
         {
             int iResult;
-            Byte[] aNameBytes = new Byte[aName.Length];
+            Byte[] aNameBytes = new Byte[aName.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aName, 0, aName.Length, aNameBytes, 0);
             // In the default unchecked context, narrowing long to int wraps values outside the
             // 32-bit range instead of rejecting them.
@@ -727,13 +727,13 @@ namespace TomTomSdkWrapperNET
         public int NavigateToAddress(ref TError tError, String aCity, String aStreet, String aHouseNr, string aPostcode)
         {
             int iResult;
-            Byte[] aCityBytes = new Byte[aCity.Length];
+            Byte[] aCityBytes = new Byte[aCity.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aCity, 0, aCity.Length, aCityBytes, 0);
-            Byte[] aStreetBytes = new Byte[aStreet.Length];
+            Byte[] aStreetBytes = new Byte[aStreet.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aStreet, 0, aStreet.Length, aStreetBytes, 0);
-            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length];
+            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aHouseNr, 0, aHouseNr.Length, aHouseNrBytes, 0);
-            Byte[] aPostcodeBytes = new Byte[aPostcode.Length];
+            Byte[] aPostcodeBytes = new Byte[aPostcode.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aPostcode, 0, aPostcode.Length, aPostcodeBytes, 0);
             iResult = TTNCF_NavigateToAddress(ref tError, aCityBytes, aStreetBytes, aHouseNrBytes, aPostcodeBytes);
             return (iResult);
@@ -742,11 +742,11 @@ namespace TomTomSdkWrapperNET
         public int NavigateToPostalCode(ref TError tError, String aCountry, String aPostcode, String aHouseNr)
         {
             int iResult;
-            Byte[] aCountryBytes = new Byte[aCountry.Length];
+            Byte[] aCountryBytes = new Byte[aCountry.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aCountry, 0, aCountry.Length, aCountryBytes, 0);
-            Byte[] aPostcodeBytes = new Byte[aPostcode.Length];
+            Byte[] aPostcodeBytes = new Byte[aPostcode.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aPostcode, 0, aPostcode.Length, aPostcodeBytes, 0);
-            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length];
+            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aHouseNr, 0, aHouseNr.Length, aHouseNrBytes, 0);
             iResult = TTNCF_NavigateToPostalCode(ref tError, aCountryBytes, aPostcodeBytes, aHouseNrBytes);
             return (iResult);
@@ -755,13 +755,13 @@ namespace TomTomSdkWrapperNET
         public int ShowAddressOnMap(ref TError tError, string aCity, string aStreet, string aHouseNr,string aPostcode)
         {
             int iResult;
-            Byte[] aCityBytes = new Byte[aCity.Length];
+            Byte[] aCityBytes = new Byte[aCity.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aCity, 0, aCity.Length, aCityBytes, 0);
-            Byte[] aStreetBytes = new Byte[aStreet.Length];
+            Byte[] aStreetBytes = new Byte[aStreet.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aStreet, 0, aStreet.Length, aStreetBytes, 0);
-            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length];
+            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aHouseNr, 0, aHouseNr.Length, aHouseNrBytes, 0);
-            Byte[] aPostcodeBytes = new Byte[aPostcode.Length];
+            Byte[] aPostcodeBytes = new Byte[aPostcode.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aPostcode, 0, aPostcode.Length, aPostcodeBytes, 0);
             iResult = TTNCF_ShowAddressOnMap(ref tError, aCityBytes, aStreetBytes,aHouseNrBytes, aPostcodeBytes);
             return (iResult);
@@ -770,11 +770,11 @@ namespace TomTomSdkWrapperNET
         public int ShowPostalCodeOnMap(ref TError tError, String aCountry, String aPostcode, String aHouseNr)
         {
             int iResult;
-            Byte[] aCountryBytes = new Byte[aCountry.Length];
+            Byte[] aCountryBytes = new Byte[aCountry.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aCountry, 0, aCountry.Length, aCountryBytes, 0);
-            Byte[] aPostcodeBytes = new Byte[aPostcode.Length];
+            Byte[] aPostcodeBytes = new Byte[aPostcode.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aPostcode, 0, aPostcode.Length, aPostcodeBytes, 0);
-            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length];
+            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aHouseNr, 0, aHouseNr.Length, aHouseNrBytes, 0);
             iResult = TTNCF_ShowPostalCodeOnMap(ref tError, aCountryBytes, aPostcodeBytes, aHouseNrBytes);
             return (iResult);
@@ -848,7 +848,7 @@ namespace TomTomSdkWrapperNET
         public int SwitchMap(ref TError tError, string aFileName)
         {
             int iResult;
-            Byte[] aFileNameBytes = new Byte[aFileName.Length];
+            Byte[] aFileNameBytes = new Byte[aFileName.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aFileName, 0, aFileName.Length, aFileNameBytes, 0);
             iResult = TTNCF_SwitchMap(ref tError, aFileNameBytes);
             return (iResult);
@@ -884,11 +884,11 @@ namespace TomTomSdkWrapperNET
         public int Geocode(ref TError tError, ref TGeocodeResult tGeocodeResult, string aCity, string aStreet, string aHouseNr)
         {
             int iResult;
-            Byte[] aCityBytes = new Byte[aCity.Length];
+            Byte[] aCityBytes = new Byte[aCity.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aCity, 0, aCity.Length, aCityBytes, 0);
-            Byte[] aStreetBytes = new Byte[aStreet.Length];
+            Byte[] aStreetBytes = new Byte[aStreet.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aStreet, 0, aStreet.Length, aStreetBytes, 0);
-            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length];
+            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aHouseNr, 0, aHouseNr.Length, aHouseNrBytes, 0);
 
             Byte[] buffer = new Byte[500];
@@ -902,13 +902,13 @@ namespace TomTomSdkWrapperNET
         public int GeocodeExtended(ref TError tError, ref TGeocodeResult tGeocodeResult, string aCity, string aStreet, string aHouseNr, string aPostcode)
         {
             int iResult;
-            Byte[] aCityBytes = new Byte[aCity.Length];
+            Byte[] aCityBytes = new Byte[aCity.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aCity, 0, aCity.Length, aCityBytes, 0);
-            Byte[] aStreetBytes = new Byte[aStreet.Length];
+            Byte[] aStreetBytes = new Byte[aStreet.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aStreet, 0, aStreet.Length, aStreetBytes, 0);
-            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length];
+            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aHouseNr, 0, aHouseNr.Length, aHouseNrBytes, 0);
-            Byte[] aPostcodeBytes = new Byte[aPostcode.Length];
+            Byte[] aPostcodeBytes = new Byte[aPostcode.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aPostcode, 0, aPostcode.Length, aPostcodeBytes, 0);
             Byte[] buffer = new Byte[500];
 
@@ -925,11 +925,11 @@ namespace TomTomSdkWrapperNET
         public int GeocodeByPostalCode(ref TError tError, ref TGeocodeResult tGeocodeResult, string aCountry, string aPostcode, string aHouseNr)
         {
             int iResult;
-            Byte[] aCountryBytes = new Byte[aCountry.Length];
+            Byte[] aCountryBytes = new Byte[aCountry.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aCountry, 0, aCountry.Length, aCountryBytes, 0);
-            Byte[] aPostcodeBytes = new Byte[aPostcode.Length];
+            Byte[] aPostcodeBytes = new Byte[aPostcode.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aPostcode, 0, aPostcode.Length, aPostcodeBytes, 0);
-            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length];
+            Byte[] aHouseNrBytes = new Byte[aHouseNr.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aHouseNr, 0, aHouseNr.Length, aHouseNrBytes, 0);
 
             Byte[] buffer = new Byte[500];
@@ -955,9 +955,9 @@ namespace TomTomSdkWrapperNET
         public int SetFavorite(ref TError tError, long aIndex, string aName, string aDescription, long aLongitude, long aLatitude)
         {
             int iResult;
-            Byte[] aNameBytes = new Byte[aName.Length];
+            Byte[] aNameBytes = new Byte[aName.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aName, 0, aName.Length, aNameBytes, 0);
-            Byte[] aDescriptionBytes = new Byte[aDescription.Length];
+            Byte[] aDescriptionBytes = new Byte[aDescription.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aDescription, 0, aDescription.Length, aDescriptionBytes, 0);
             iResult = TTNCF_SetFavorite(ref tError, (int)aIndex, aNameBytes, aDescriptionBytes, (int)aLongitude, (int)aLatitude);
             return (iResult);
@@ -991,11 +991,11 @@ namespace TomTomSdkWrapperNET
         public int AddPoi(ref TError tError, string aFilename, long aLongitude, long aLatitude, string aName, string anId)
         {
             int iResult;
-            Byte[] aFilenameBytes = new Byte[aFilename.Length];
+            Byte[] aFilenameBytes = new Byte[aFilename.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aFilename, 0, aFilename.Length, aFilenameBytes, 0);
-            Byte[] aNameBytes = new Byte[aName.Length];
+            Byte[] aNameBytes = new Byte[aName.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aName, 0, aName.Length, aNameBytes, 0);
-            Byte[] anIdBytes = new Byte[anId.Length];
+            Byte[] anIdBytes = new Byte[anId.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(anId, 0, anId.Length, anIdBytes, 0);
             iResult = TTNCF_AddPoi(ref tError, aFilenameBytes, (int)aLongitude, (int)aLatitude, aNameBytes, anIdBytes);
             return (iResult);
@@ -1004,7 +1004,7 @@ namespace TomTomSdkWrapperNET
         public int DeleteClosestPoi(ref TError tError, string aFilename, long aLongitude, long aLatitude)
         {
             int iResult;
-            Byte[] aFilenameBytes = new Byte[aFilename.Length];
+            Byte[] aFilenameBytes = new Byte[aFilename.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aFilename, 0, aFilename.Length, aFilenameBytes, 0);
             iResult = TTNCF_DeleteClosestPoi(ref tError, aFilenameBytes, (int)aLongitude, (int)aLatitude);
             return (iResult);
@@ -1013,7 +1013,7 @@ namespace TomTomSdkWrapperNET
         public int DeleteAllPoi(ref TError tError, string aFilename)
         {
             int iResult;
-            Byte[] aFilenameBytes = new Byte[aFilename.Length];
+            Byte[] aFilenameBytes = new Byte[aFilename.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aFilename, 0, aFilename.Length, aFilenameBytes, 0);
             iResult = TTNCF_DeleteAllPoi(ref tError, aFilenameBytes);
             return (iResult);
@@ -1022,7 +1022,7 @@ namespace TomTomSdkWrapperNET
         public int MakeUserPoiVisible(ref TError tError, string aFilename, long aVisibility)
         {
             int iResult;
-            Byte[] aFilenameBytes = new Byte[aFilename.Length];
+            Byte[] aFilenameBytes = new Byte[aFilename.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aFilename, 0, aFilename.Length, aFilenameBytes, 0);
             iResult = TTNCF_MakeUserPoiVisible(ref tError, aFilenameBytes, (int)aVisibility);
             return (iResult);
@@ -1035,7 +1035,7 @@ namespace TomTomSdkWrapperNET
         public int MoveClosestPoi(ref TError tError, string aFilename, long aLongitude, long aLatitude, long aNewLongitude, long aNewLatitude)
         {
             int iResult;
-            Byte[] aFilenameBytes = new Byte[aFilename.Length];
+            Byte[] aFilenameBytes = new Byte[aFilename.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aFilename, 0, aFilename.Length, aFilenameBytes, 0);
             iResult = TTNCF_MoveClosestPoi(ref tError, aFilenameBytes, (int)aLongitude, (int)aLatitude, (int)aNewLongitude, (int)aNewLatitude);
             return (iResult);
@@ -1098,7 +1098,7 @@ namespace TomTomSdkWrapperNET
         public int EnableRawGPSOutput(ref TError tError, string aStrParam)
         {
             int iResult;
-            Byte[] aStrParamBytes = new Byte[aStrParam.Length];
+            Byte[] aStrParamBytes = new Byte[aStrParam.Length + 1];
             iResult = System.Text.Encoding.ASCII.GetBytes(aStrParam, 0, aStrParam.Length, aStrParamBytes, 0);
             iResult = TTNCF_EnableRawGPSOutput(ref tError, aStrParamBytes);
             return (iResult);
