@@ -408,7 +408,7 @@ namespace ToolsTools
 			if (bIsRegistered)
 			{
 				
-				RawGps rawGps = new RawGps();
+				RawGps rawGps = new RawGps(this);
 				rawGps.Show();
 			}
 		}
