@@ -42,7 +42,7 @@ enum { KGeocodeFailure = 0x0008 };
 enum { KDepartureSet = 0x0001, KDestinationSet = 0x0002, KRoutePlanned = 0x0008 };
 
 typedef struct {
-	int lon, lat, flag;
+	int lon, lat;
 	char street[128], city[128], postcode[32];
 } Fix;
 
@@ -162,7 +162,7 @@ static int load_fixes(void)
 		fix.lon = atoi(lon);
 		fix.lat = atoi(lat);
 		copy_text(fix.street, sizeof fix.street, next_field(&cursor));
-		fix.flag = atoi(next_field(&cursor));
+		next_field(&cursor); /* the flag */
 		copy_text(fix.city, sizeof fix.city, next_field(&cursor));
 		copy_text(fix.postcode, sizeof fix.postcode, next_field(&cursor));
 		fixes = realloc(fixes, (nfixes + 1) * sizeof *fixes);
@@ -216,11 +216,11 @@ static int write_geocode(int *err, unsigned char *buf, int found)
 	return result(err, ENone);
 }
 
-/* Plans a straight-line route from the current fix to the target. */
+/* Plans a straight-line route from the current fix, among the fixes loaded, to the target. */
 static int plan_route(int *err, int lon, int lat)
 {
 	int from;
-	if (!load_fixes())
+	if (!nfixes)
 		return result(err, ENoFix);
 	from = nav.fix_taken < 0 ? 0 : nav.fix_taken;
 	nav.departure[0] = fixes[from].lon;
@@ -473,6 +473,7 @@ int TTNCF_GeocodeByPostalCode(int *err, unsigned char *buf, const char *country,
 int TTNCF_NavigateToCoordinates(int *err, int lon, int lat, const char *name)
 {
 	log_call("TTNCF_NavigateToCoordinates|%d|%d|%s", lon, lat, name);
+	load_fixes();
 	return plan_route(err, lon, lat);
 }
 
@@ -483,6 +484,7 @@ int TTNCF_NavigateToFavorite(int *err, int index)
 		return result(err, EBadIndex);
 	if (!nav.favorite[index].used)
 		return result(err, EEmptyFavorite);
+	load_fixes();
 	return plan_route(err, nav.favorite[index].lon, nav.favorite[index].lat);
 }
 
