@@ -180,6 +180,14 @@ static long long distance2(int lon1, int lat1, int lon2, int lat2)
 	return dx * dx + dy * dy;
 }
 
+/* Metres in a straight line: 1/100000 degree is 1.1132 m of latitude; longitude shrinks with the cosine. */
+static double metres(int lon1, int lat1, int lon2, int lat2)
+{
+	double dy = (lat2 - lat1) * 1.1132;
+	double dx = (lon2 - lon1) * 1.1132 * cos((lat1 + lat2) / 2.0 / 100000.0 * M_PI / 180.0);
+	return sqrt(dx * dx + dy * dy);
+}
+
 static int nearest_fix(int lon, int lat)
 {
 	int i, best = -1;
@@ -502,8 +510,8 @@ int TTNCF_NavigateToPostalCode(int *err, const char *country, const char *postco
 
 int TTNCF_GetRouteInfo(int *err, unsigned char *buf)
 {
-	int w, s, e, n;
-	double dx, dy, length;
+	int w, s, e, n, lon, lat;
+	double length, to_go;
 	log_call("TTNCF_GetRouteInfo");
 	if (!nav.route)
 		return result(err, ENoRoute);
@@ -511,10 +519,11 @@ int TTNCF_GetRouteInfo(int *err, unsigned char *buf)
 	e = nav.departure[0] < nav.destination[0] ? nav.destination[0] : nav.departure[0];
 	s = nav.departure[1] < nav.destination[1] ? nav.departure[1] : nav.destination[1];
 	n = nav.departure[1] < nav.destination[1] ? nav.destination[1] : nav.departure[1];
-	/* 1/100000 degree is 1.1132 m of latitude; longitude shrinks with the cosine. */
-	dy = (n - s) * 1.1132;
-	dx = (e - w) * 1.1132 * cos((s + n) / 2.0 / 100000.0 * M_PI / 180.0);
-	length = sqrt(dx * dx + dy * dy);
+	length = metres(nav.departure[0], nav.departure[1], nav.destination[0], nav.destination[1]);
+	/* From the last fix taken; the departure when none was taken yet. */
+	lon = nav.fix_taken < 0 ? nav.departure[0] : fixes[nav.fix_taken].lon;
+	lat = nav.fix_taken < 0 ? nav.departure[1] : fixes[nav.fix_taken].lat;
+	to_go = metres(lon, lat, nav.destination[0], nav.destination[1]);
 	put_int(buf, 0, KDepartureSet | KDestinationSet | KRoutePlanned);
 	put_int(buf, 4, nav.departure[0]);
 	put_int(buf, 8, nav.departure[1]);
@@ -526,6 +535,8 @@ int TTNCF_GetRouteInfo(int *err, unsigned char *buf)
 	put_int(buf, 32, n);
 	put_int(buf, 36, (int)lround(length));
 	put_int(buf, 40, (int)lround(length * 3.6 / STRAIGHT_LINE_KMH));
+	put_int(buf, 44, (int)lround(to_go));
+	put_int(buf, 48, (int)lround(to_go * 3.6 / STRAIGHT_LINE_KMH));
 	return result(err, ENone);
 }
 

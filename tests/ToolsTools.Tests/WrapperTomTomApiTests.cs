@@ -147,6 +147,16 @@ namespace ToolsTools.Tests
 				// 0.1 degree east and north at 52 degrees north is about 13.4 km in a straight line.
 				Assert.InRange(route.iLength, 13000, 14000);
 				Assert.InRange(route.iDuration, 900, 1000);
+				Assert.Equal(route.iLength, route.iDistanceToDestination);
+				Assert.Equal(route.iDuration, route.iTimeToDestination);
+
+				// The first position taken is the departure itself; the next is nearer the destination.
+				WrapperTomTomApi.TCurrentPositionInfo position = new WrapperTomTomApi.TCurrentPositionInfo();
+				nav.TT.GetCurrentPosition(ref nav.Error, ref position);
+				nav.TT.GetCurrentPosition(ref nav.Error, ref position);
+				nav.TT.GetRouteInfo(ref nav.Error, ref route);
+				Assert.InRange(route.iDistanceToDestination, 1, route.iLength - 1);
+				Assert.InRange(route.iTimeToDestination, 1, route.iDuration - 1);
 
 				WrapperTomTomApi.TRouteCoordinates coordinates = new WrapperTomTomApi.TRouteCoordinates();
 				nav.TT.zGetRouteCoordinates(ref nav.Error, ref coordinates);
