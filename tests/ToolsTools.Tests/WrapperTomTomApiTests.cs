@@ -15,7 +15,8 @@ namespace ToolsTools.Tests
 			"500000|5200000|Main Street|0|Springfield|1234|",
 			"500100|5200050|Main Street|0|Springfield|1234|",
 			"510000|5210000|High Road|0|Shelbyville|5678|",
-			"520000|5220000||0|"
+			"520000|5220000||0|",
+			"530000|5230000|Elm Road|0|Ogdenville|9012|"
 		};
 
 		[Fact]
@@ -117,6 +118,8 @@ namespace ToolsTools.Tests
 				Assert.Equal("Shelbyville", found.iCityName);
 				Assert.Equal("High Road", found.iStreetName);
 				Assert.Equal(0, found.iReturnStatus);
+				Assert.Equal(1, nav.TT.Geocode(ref nav.Error, ref found, "Ogdenville", "Elm Road", ""));
+				Assert.Equal("Elm Road", found.iStreetName);
 
 				nav.TT.GeocodeByPostalCode(ref nav.Error, ref found, "NL", "1234", "");
 				Assert.Equal("Main Street", found.iStreetName);
@@ -165,6 +168,7 @@ namespace ToolsTools.Tests
 				nav.TT.ClearFavorite(ref nav.Error, 9);
 				Assert.Equal(0, nav.TT.NavigateToFavorite(ref nav.Error, 9));
 				Assert.Equal(0, nav.TT.NavigateToPostalCode(ref nav.Error, "NL", "0000", ""));
+				Assert.Equal(1, nav.TT.NavigateToAddress(ref nav.Error, "Ogdenville", "Elm Road", "", ""));
 				nav.TT.ClearRoute(ref nav.Error);
 				Assert.Equal(0, nav.TT.zGetRouteCoordinates(ref nav.Error, ref coordinates));
 			}
