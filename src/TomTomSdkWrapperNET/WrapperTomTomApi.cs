@@ -1116,7 +1116,7 @@ namespace TomTomSdkWrapperNET
         /// <summary>
         /// Only the coordinate count is returned to the caller.
         /// </summary>
-        public int zGetRouteCoordinates(ref TError tError, ref TRouteCoordinates aRouteCoordinates)
+        public int GetRouteCoordinates(ref TError tError, ref TRouteCoordinates aRouteCoordinates)
         {
             int iResult;
             Byte[] buffer = new Byte[500];

@@ -162,7 +162,7 @@ namespace ToolsTools.Tests
 				Assert.InRange(route.iTimeToDestination, 1, route.iDuration - 1);
 
 				WrapperTomTomApi.TRouteCoordinates coordinates = new WrapperTomTomApi.TRouteCoordinates();
-				nav.TT.zGetRouteCoordinates(ref nav.Error, ref coordinates);
+				nav.TT.GetRouteCoordinates(ref nav.Error, ref coordinates);
 				Assert.Equal(2, coordinates.iNrCoordinates);
 
 				nav.TT.ClearFavorite(ref nav.Error, 9);
@@ -170,7 +170,7 @@ namespace ToolsTools.Tests
 				Assert.Equal(0, nav.TT.NavigateToPostalCode(ref nav.Error, "NL", "0000", ""));
 				Assert.Equal(1, nav.TT.NavigateToAddress(ref nav.Error, "Ogdenville", "Elm Road", "", ""));
 				nav.TT.ClearRoute(ref nav.Error);
-				Assert.Equal(0, nav.TT.zGetRouteCoordinates(ref nav.Error, ref coordinates));
+				Assert.Equal(0, nav.TT.GetRouteCoordinates(ref nav.Error, ref coordinates));
 			}
 		}
 
