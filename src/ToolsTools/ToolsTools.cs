@@ -29,7 +29,7 @@ namespace ToolsTools
 		private System.Windows.Forms.PictureBox btnGPSLogging;
 		private System.Windows.Forms.PictureBox btnDayNightSwitcher;
 		private System.Windows.Forms.PictureBox btnCancel;
-		private System.Windows.Forms.PictureBox bntExit;
+		private System.Windows.Forms.PictureBox btnExit;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Label label3;
@@ -117,7 +117,7 @@ namespace ToolsTools
             this.btnCancel = new System.Windows.Forms.PictureBox();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
-            this.bntExit = new System.Windows.Forms.PictureBox();
+            this.btnExit = new System.Windows.Forms.PictureBox();
             this.label4 = new System.Windows.Forms.Label();
             this.btnGPSLogging = new System.Windows.Forms.PictureBox();
             this.label5 = new System.Windows.Forms.Label();
@@ -215,13 +215,13 @@ namespace ToolsTools
             this.pictureBox2.Size = new System.Drawing.Size(480, 88);
             this.pictureBox2.Click += new System.EventHandler(this.pictureBox2_Click);
             // 
-            // bntExit
+            // btnExit
             // 
-            this.bntExit.Image = ((System.Drawing.Image)(resources.GetObject("bntExit.Image")));
-            this.bntExit.Location = new System.Drawing.Point(280, 400);
-            this.bntExit.Name = "bntExit";
-            this.bntExit.Size = new System.Drawing.Size(160, 100);
-            this.bntExit.Click += new System.EventHandler(this.bntExit_Click);
+            this.btnExit.Image = ((System.Drawing.Image)(resources.GetObject("btnExit.Image")));
+            this.btnExit.Location = new System.Drawing.Point(280, 400);
+            this.btnExit.Name = "btnExit";
+            this.btnExit.Size = new System.Drawing.Size(160, 100);
+            this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
             // 
             // label4
             // 
@@ -288,7 +288,7 @@ namespace ToolsTools
             this.Controls.Add(this.btnDayNightSwitcher);
             this.Controls.Add(this.label5);
             this.Controls.Add(this.label4);
-            this.Controls.Add(this.bntExit);
+            this.Controls.Add(this.btnExit);
             this.Controls.Add(this.pictureBox1);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.label3);
@@ -345,7 +345,7 @@ namespace ToolsTools
 			}
 		}
 
-		private void bntExit_Click(object sender, EventArgs e)
+		private void btnExit_Click(object sender, EventArgs e)
 		{
 			timerTrack.Enabled = false;
 			ttnStopApplication();

@@ -192,7 +192,7 @@ namespace ToolsTools.Tests
 		{
 			using (Navigator nav = new Navigator())
 			{
-				Invoke(new ToolsTools(), "bntExit_Click");
+				Invoke(new ToolsTools(), "btnExit_Click");
 				Assert.Contains("TTNCF_StopApplication", nav.Calls);
 				Assert.Equal(0, nav.TT.IsApplicationRunning(ref nav.Error));
 			}
