@@ -42,7 +42,7 @@ namespace ToolsTools
 		private bool bIsDay;
 
 		private string sLongitude = "";
-		private string sLattitude = "";
+		private string sLatitude = "";
 		private string sStreet = "";
 		private string sLocType = "";
 		private string sResponse = "";
@@ -625,7 +625,7 @@ namespace ToolsTools
 			TT.GetCurrentPosition(ref iError, ref iPositionInfo);
 			
 			sLongitude = iPositionInfo.iLongitude.ToString();
-			sLattitude = iPositionInfo.iLatitude.ToString();
+			sLatitude = iPositionInfo.iLatitude.ToString();
 			
 			// Both parts of this test are always evaluated because it uses a non-short-circuit
 			// '&'. Success needs no error and a receiving GPS. The position strings above are
@@ -644,7 +644,7 @@ namespace ToolsTools
 					if (iError.iError == 0)
 					{
 						sLongitude = iLocationInfo.iLongitude.ToString();
-						sLattitude = iLocationInfo.iLatitude.ToString();
+						sLatitude = iLocationInfo.iLatitude.ToString();
 						sStreet	   = iLocationInfo.iStreetName;
 						sLocType   = iLocationInfo.iLocType.ToString();
 	
@@ -671,7 +671,7 @@ namespace ToolsTools
 				latestInfo = sStreet;
 
 				// For example, longitude 123, latitude 456 and street "X" give "123|456|X|0|".
-				sResponse = sLongitude + "|" + sLattitude + "|" + sStreet + "|0|";
+				sResponse = sLongitude + "|" + sLatitude + "|" + sStreet + "|0|";
 
 				twRoute = new StreamWriter(sfRoute, true);
 				twRoute.WriteLine(sResponse);
@@ -684,7 +684,7 @@ namespace ToolsTools
 		{
 			// The street field is left empty. sfLogging keeps its fixed path, because
 			// myStartTracking never changes it.
-			sResponse = sLongitude + "|" + sLattitude + "||0|";
+			sResponse = sLongitude + "|" + sLatitude + "||0|";
 			twRoute = new StreamWriter(sfLogging, true);
 			twRoute.WriteLine(sResponse);
 			twRoute.Close();
